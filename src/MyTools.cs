@@ -1,0 +1,81 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class MyTools {
+    
+
+    public static float PercentToDisplay(float MaxValue, float CurrentValue) {
+        float HealthPercent = CurrentValue * 100 / MaxValue /100;
+        return HealthPercent;
+        }
+
+    public static bool RandomPoint(Vector3 center, float range, out Vector3 result)
+    {
+  
+    
+        for (int i = 0; i < 30; i++) 
+        {
+            Vector3 randomPoint = center + UnityEngine.Random.insideUnitSphere * range;
+            NavMeshHit hit;
+        
+        
+            if (NavMesh.SamplePosition(randomPoint, out hit, 4f, NavMesh.AllAreas))
+            { 
+                result = hit.position;
+                return true;
+            }
+        }
+    
+        result = Vector3.zero;
+        return false;
+    }
+
+    public static void GetSpawnPoint(Transform Master, List<Transform> thelist){
+        foreach (Transform child in Master) {
+            thelist.Add(child);
+        }
+        
+    }
+    //Give the closest point acording to Min Distance
+    public static Vector3 GetPointInARange(List<Transform> PointList, Transform FromPoint, float MinDistance){
+        Vector3 Spawn;
+        Spawn = new Vector3();
+        
+        float minDist = float.PositiveInfinity;
+        
+        //Find the closer item
+        for (int i = 0; i < PointList.Count; i++) {
+                float dist;
+                dist = Vector3.Distance(FromPoint.transform.position, PointList[i].transform.position);
+                if (dist < minDist && dist > MinDistance) {
+                    minDist = dist;
+                    //Name The point
+                    PointList[i].gameObject.name = "P__" + i;
+                    PointList[i].gameObject.transform.localScale = new Vector3(30f, 30f, 30f);
+                    Spawn = PointList[i].transform.position;
+                }
+            }
+        return Spawn;
+    }
+
+    public static void CanvasGroupSwitcher(bool mode, CanvasGroup cg){
+        
+        if (mode){
+            cg.alpha = 1;
+            cg.interactable = true;
+            cg.blocksRaycasts = true;
+        } else {
+            cg.alpha = 0;
+            cg.interactable = false;
+            cg.blocksRaycasts = false;
+        }
+    }
+    
+    
+    
+
+
+
+}
