@@ -51,9 +51,6 @@ public class MyTools {
                 dist = Vector3.Distance(FromPoint.transform.position, PointList[i].transform.position);
                 if (dist < minDist && dist > MinDistance) {
                     minDist = dist;
-                    //Name The point
-                    PointList[i].gameObject.name = "P__" + i;
-                    PointList[i].gameObject.transform.localScale = new Vector3(30f, 30f, 30f);
                     Spawn = PointList[i].transform.position;
                 }
             }

@@ -76,7 +76,7 @@ public class MonoBehaviour : Behaviour { }
 
 public class Transform : Component, IEnumerable
 {
-    public Vector3 position, eulerAngles, localScale;
+    public Vector3 position, eulerAngles;
     readonly List<Transform> children = new();
 
     public Transform parent { set => value.children.Add(this); }
