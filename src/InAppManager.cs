@@ -23,7 +23,7 @@ public class InAppManager : MonoBehaviour {
     static InAppManager m_Instance = null;
     public static InAppManager instance {
  get{
-    // if we don't have a [_instance] set yet
+    // if we don't have a [m_Instance] set yet
     if(!m_Instance)
       // check if we have such an object in scene?
       m_Instance = FindObjectOfType(typeof(InAppManager)) as InAppManager;
@@ -31,8 +31,8 @@ public class InAppManager : MonoBehaviour {
     // if not, set one up
     if(!m_Instance) {
           // this comes from the resource folder
-          var ifab = Resources.Load("InAppManager", typeof(InAppManager)) as InAppManager;
-          m_Instance = (InAppManager)Instantiate(ifab);
+          var prefab = Resources.Load("InAppManager", typeof(InAppManager)) as InAppManager;
+          m_Instance = (InAppManager)Instantiate(prefab);
     }
     
     // return the instance
@@ -115,7 +115,7 @@ public class InAppManager : MonoBehaviour {
         
         GameObject.Find("CashSound").GetComponent<AudioSource>().Play();
         
-        Vector3 playerCash = new Vector3((float)GlobalsData.PlayerCash, (float)GlobalsData.Ticketleft, 0);
+        Vector3 playerCash = new Vector3(GlobalsData.PlayerCash, GlobalsData.Ticketleft, 0);
         ES2.Save(playerCash, "PC_" + GlobalsData.SaveSlot);
         
     }
@@ -127,15 +127,15 @@ public class InAppManager : MonoBehaviour {
         if(result.isSuccess) {
             //Store connection is Successful. Next we loading product and customer purchasing details
             SA_Singleton<AndroidInAppPurchaseManager>.Instance.RetrieveProducDetails();
-            AndroidInAppPurchaseManager.ActionRetrieveProducsFinished += OnRetriveProductsFinised;
+            AndroidInAppPurchaseManager.ActionRetrieveProducsFinished += OnRetrieveProductsFinished;
         }
         Debug.Log("Connection Responce: " + result.response.ToString() + " " + result.message);
     }
 
-    static void OnRetriveProductsFinised(BillingResult result)
+    static void OnRetrieveProductsFinished(BillingResult result)
     {
         //remove listener
-        AndroidInAppPurchaseManager.ActionRetrieveProducsFinished -= OnRetriveProductsFinised;
+        AndroidInAppPurchaseManager.ActionRetrieveProducsFinished -= OnRetrieveProductsFinished;
         if(result.isSuccess) {
             //init is finished
             instance._isInited = true;
