@@ -7,8 +7,7 @@ public class MyTools {
     
 
     public static float PercentToDisplay(float MaxValue, float CurrentValue) {
-        float HealthPercent = CurrentValue * 100 / MaxValue /100;
-        return HealthPercent;
+        return CurrentValue * 100 / MaxValue /100;
         }
 
     public static bool RandomPoint(Vector3 center, float range, out Vector3 result)
@@ -40,18 +39,16 @@ public class MyTools {
     }
     //Give the closest point acording to Min Distance
     public static Vector3 GetPointInARange(List<Transform> PointList, Transform FromPoint, float MinDistance){
-        Vector3 Spawn;
-        Spawn = new Vector3();
+        Vector3 Spawn = new Vector3();
         
         float minDist = float.PositiveInfinity;
         
         //Find the closer item
         for (int i = 0; i < PointList.Count; i++) {
-                float dist;
-                dist = Vector3.Distance(FromPoint.transform.position, PointList[i].transform.position);
+                float dist = Vector3.Distance(FromPoint.position, PointList[i].position);
                 if (dist < minDist && dist > MinDistance) {
                     minDist = dist;
-                    Spawn = PointList[i].transform.position;
+                    Spawn = PointList[i].position;
                 }
             }
         return Spawn;
