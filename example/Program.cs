@@ -1,4 +1,4 @@
-// The engine's part: makes the scene, sends Start, Update and a hit per speed given, prints what the jobs did.
+// The engine's part: makes the scene, sends Start, Update and a hit per speed given, prints what each script did.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
